@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+
+public class MessageSystemSubject
+{
+	protected ArrayList m_aOGameObjects = new ArrayList();
+	static MessageSystemSubject instance = null;
+	public static MessageSystemSubject Instance
+	{
+		get 
+		{
+			if (instance == null)
+			{
+				instance = new MessageSystemSubject ();
+			}
+
+			return instance;
+		}
+	}
+
+	public MessageSystemSubject()
+	{
+
+	}
+
+	public virtual void SendGameplayMessage(GameMessages.GameMessage iMessageID, object iArgs = null)
+	{
+		foreach (MyMonoBehavior var in m_aOGameObjects)
+		{
+			var.ExecuteRecivedMessage(iMessageID, iArgs);
+		}
+	}
+
+	public void Register(MyMonoBehavior iOGo)
+	{
+		this.m_aOGameObjects.Add(iOGo);
+	}
+}

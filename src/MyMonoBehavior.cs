@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class MyMonoBehavior : MonoBehaviour
+{
+    void Awake()
+    {
+        Register();
+        MyAwake();
+    }
+
+    void Start()
+    {
+        this.MyStart();
+		Reset ();
+    }
+
+    void Update()
+    {
+        if (!Engine.Instance.IsRunning()) 
+        {
+            return;
+        }
+        this.MyUpdate();
+    }
+
+    protected virtual void MyAwake() 
+    { 
+
+    }
+
+    protected virtual void MyStart() 
+    {  
+        
+    }
+
+    protected virtual void MyUpdate() 
+    {  
+        
+    }
+
+	protected virtual void Reset( ) 
+	{
+		
+	}
+
+	protected void Register()
+    {
+		MessageSystemSubject.Instance.Register(this);
+    }
+
+    protected void SendGameplayMessage(GameMessages.GameMessage iMessageID, object iArgs = null)
+    {
+		MessageSystemSubject.Instance.SendGameplayMessage(iMessageID, iArgs);
+    }
+
+    public virtual void ExecuteRecivedMessage(GameMessages.GameMessage iMessageID, object iArgs = null)
+	{
+		
+	}
+}
