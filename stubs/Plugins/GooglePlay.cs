@@ -52,12 +52,6 @@ public class GPScore
 
 public class GPLeaderBoard
 {
-	public GPLeaderBoard(string id)
-	{
-		Id = id;
-	}
-
-	public string Id { get; }
 	internal GPScore best;
 
 	/// <summary>The player's best submitted score, or null when none was submitted.</summary>
@@ -76,7 +70,7 @@ public class GooglePlayManager
 	{
 		if (!boards.TryGetValue(leaderboardId, out GPLeaderBoard board))
 		{
-			boards[leaderboardId] = board = new GPLeaderBoard(leaderboardId);
+			boards[leaderboardId] = board = new GPLeaderBoard();
 		}
 		return board;
 	}
