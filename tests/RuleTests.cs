@@ -7,11 +7,12 @@ public class RuleTests
 	[Fact]
 	public void ANewBestOnlyWhenTheSavedOneIsBeaten()
 	{
-		using var game = new Game(prefs: "hop_HighScore=3\n");
+		// Equalling the saved best does not beat it.
+		using var game = new Game(prefs: "hop_HighScore=1\n");
 		game.PlayGame(1);
 		Assert.True(game.Shows("Best") && !game.Shows("NewBest"));
-		Assert.Equal("Best: 3", game.Text("Best"));
-		Assert.Contains("hop_HighScore=3", game.Prefs);
+		Assert.Equal("Best: 1", game.Text("Best"));
+		Assert.Contains("hop_HighScore=1", game.Prefs);
 	}
 
 	[Fact]
