@@ -176,7 +176,7 @@ namespace UnityEngine
 	public static class Host
 	{
 		internal static readonly List<Component> components = new List<Component>();
-		internal static List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
+		internal static readonly List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
 		internal static int frame;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
