@@ -2,7 +2,6 @@
 // calls. A local player signs in at once; each board keeps its best submitted score in memory.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 public class GooglePlayConnection
 {
