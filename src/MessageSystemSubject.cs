@@ -35,4 +35,9 @@ public class MessageSystemSubject
 	{
 		this.m_aOGameObjects.Add(iOGo);
 	}
+
+	public void Unregister(MyMonoBehavior iOGo)
+	{
+		this.m_aOGameObjects.Remove(iOGo);
+	}
 }

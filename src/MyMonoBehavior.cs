@@ -23,6 +23,11 @@ public class MyMonoBehavior : MonoBehaviour
         this.MyUpdate();
     }
 
+    void OnDestroy()
+    {
+        MessageSystemSubject.Instance.Unregister(this);
+    }
+
     protected virtual void MyAwake() 
     { 
 

@@ -13,6 +13,9 @@ public class iOSManagers
         IsGameCenterReady = false;
         try
         {
+            GooglePlayConnection.ActionPlayerConnected -= OnAuthFinished;
+            GooglePlayConnection.ActionPlayerDisconnected -= OnAuthFailed;
+            GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
             GooglePlayConnection.ActionPlayerConnected += OnAuthFinished;
             GooglePlayConnection.ActionPlayerDisconnected += OnAuthFailed;
             GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
@@ -37,6 +40,7 @@ public class iOSManagers
 
     private void OnAuthFailed()
     {
+        HasGameCenterAuthFailed = true;
         Debug.LogFormat("Player auth failed");
     }
 
@@ -80,7 +84,7 @@ public class iOSManagers
         try
         {
             int score = GetScore();
-            if (score != -1 && score < Engine.Instance.HighScore)
+            if (Engine.Instance.HighScore > 0 && score < Engine.Instance.HighScore)
             {
                 SubmitScoreToLeaderboard(Engine.Instance.HighScore);
             }

@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The scene's components, run in-process by the stand-in host (jobs 10 to 15). One class, so
-/// they share the scene one at a time; the main camera sits at (0, 0, -10) with size 5.</summary>
+/// <summary>The scene's components and the message bus, run in-process by the stand-in host (jobs 10 to
+/// 15). One class, so they share the scene one at a time; the main camera sits at (0, 0, -10) with size 5.</summary>
 public class ComponentTests
 {
 	static readonly Camera mainCamera;
@@ -118,6 +118,25 @@ public class ComponentTests
 
 		Assert.Equal("open url: https://example.org/more\nload level: Level2\n", printed.Replace("\r", ""));
 		Assert.Equal(1, receiver.pings);
+	}
+
+	class Listener : MyMonoBehavior
+	{
+		public int messages;
+		public override void ExecuteRecivedMessage(GameMessages.GameMessage iMessageID, object iArgs = null) => messages++;
+	}
+
+	[Fact]
+	public void ADestroyedBehaviourHearsNoMoreMessages()
+	{
+		var go = new GameObject("Listener");
+		go.SetActive(false);
+		Listener listener = go.AddComponent<Listener>();
+		go.SendMessage("Awake", SendMessageOptions.DontRequireReceiver);
+		MessageSystemSubject.Instance.SendGameplayMessage(GameMessages.GameMessage.MSG_GAMESTART);
+		go.SendMessage("OnDestroy", SendMessageOptions.DontRequireReceiver);
+		MessageSystemSubject.Instance.SendGameplayMessage(GameMessages.GameMessage.MSG_GAMESTART);
+		Assert.Equal(1, listener.messages);
 	}
 
 	static XScaleModifayer Scaled(float scale, bool scaleDownOnly, bool calulateStartOnly = false)

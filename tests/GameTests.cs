@@ -153,5 +153,8 @@ public class GameTests
 		game.Do("restart");
 		game.Do("leaderboard");
 		Assert.Matches("^leaderboard YOUR_LEADERBOARD_ID: 1\\. .* 2$", game.Printed[0]);
+		using var saved = new Game(prefs: "hop_HighScore=5\n");
+		saved.Do("leaderboard");
+		Assert.Matches("^leaderboard YOUR_LEADERBOARD_ID: 1\\. .* 5$", saved.Printed[0]);
 	}
 }
