@@ -153,19 +153,19 @@ public class Engine : MyMonoBehavior
 		elapsedTimer = 0;
 
 		HighScore = 0;
-		if(PlayerPrefs.HasKey ("hop_HighScore")) 
+		if(PlayerPrefs.HasKey (Constants.PLAYER_PREFS_HIGHSCORE)) 
 		{
-			HighScore = PlayerPrefs.GetInt ("hop_HighScore");
+			HighScore = PlayerPrefs.GetInt (Constants.PLAYER_PREFS_HIGHSCORE);
 		}
 
 		IsSoundEnabled = true;
-		if (!PlayerPrefs.HasKey ("hop_ToggleSound")) 
+		if (!PlayerPrefs.HasKey (Constants.PLAYER_PREFS_TOGGLE_SOUND)) 
 		{
-			PlayerPrefs.SetInt ("hop_ToggleSound", 1);
+			PlayerPrefs.SetInt (Constants.PLAYER_PREFS_TOGGLE_SOUND, 1);
 		}
-		if (PlayerPrefs.HasKey ("hop_ToggleSound")) 
+		if (PlayerPrefs.HasKey (Constants.PLAYER_PREFS_TOGGLE_SOUND)) 
 		{
-			IsSoundEnabled = PlayerPrefs.GetInt ("hop_ToggleSound") == 1;
+			IsSoundEnabled = PlayerPrefs.GetInt (Constants.PLAYER_PREFS_TOGGLE_SOUND) == 1;
 		}
 
 		HasGameStarted = false;
@@ -314,7 +314,7 @@ public class Engine : MyMonoBehavior
 	private void ToggleSound()
 	{
 		IsSoundEnabled = !IsSoundEnabled;
-		PlayerPrefs.SetInt ("hop_ToggleSound", IsSoundEnabled ? 1 : 0);
+		PlayerPrefs.SetInt (Constants.PLAYER_PREFS_TOGGLE_SOUND, IsSoundEnabled ? 1 : 0);
 	}
 
     public void UpdateHighScore(int score)
@@ -345,7 +345,7 @@ public class Engine : MyMonoBehavior
 
 	public void SaveHighScorePlayerPrefs(int score)
 	{
-		PlayerPrefs.SetInt ("hop_HighScore", score);
+		PlayerPrefs.SetInt (Constants.PLAYER_PREFS_HIGHSCORE, score);
 	}
 
 	public override void ExecuteRecivedMessage (GameMessages.GameMessage iMessageID, object iArgs)

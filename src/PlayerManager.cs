@@ -118,10 +118,10 @@ public class PlayerManager : MyMonoBehavior
         Engine.Instance.CurrentTileColor = Engine.Instance.GetTileColor(tileIndex);
         PlayAudio(side > 0 ? audioRight : audioLeft);
 
-        this.currentPos.y += 2.7f;
-        this.currentPos.x = side * 1.5f;
+        this.currentPos.y += TileManager.TILE_DELTA_Y;
+        this.currentPos.x = side * TileManager.TILE_RIGHT_X;
         this.SmoothMove(tileIndex++); 
-        if(tileIndex == 14)
+        if(tileIndex == TileManager.NUM_TILES)
         {
             tileIndex = 0;
         }
@@ -134,8 +134,8 @@ public class PlayerManager : MyMonoBehavior
         Engine.Instance.IsPlayerDead = true;
 		Engine.Instance.TweenManager.PerformCameraShake ();
 
-		this.currentPos.y += 2.7f;
-        this.currentPos.x += Engine.Instance.LastPlayerInputSide * 1.5f;
+		this.currentPos.y += TileManager.TILE_DELTA_Y;
+        this.currentPos.x += Engine.Instance.LastPlayerInputSide * TileManager.TILE_RIGHT_X;
 
 		Engine.Instance.TweenManager.AnimatePlayerWrongJump(gameObject, currentPos, PlayDeath);
 		camFollow.IsEnabled = false;

@@ -65,7 +65,7 @@ public class iOSManagers
         {
             if (IsGameCenterReady)
             {
-                score = GooglePlayManager.Instance.GetLeaderBoard("YOUR_LEADERBOARD_ID").GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
+                score = GooglePlayManager.Instance.GetLeaderBoard(Constants.LEADERBOARD_ID).GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
             }
         }
         catch (System.Exception ex)
@@ -121,7 +121,7 @@ public class iOSManagers
         {
             if (Engine.Instance.UIManager.IsHomeScreen())
             {
-                GooglePlayManager.Instance.ShowLeaderBoardById("YOUR_LEADERBOARD_ID");     
+                GooglePlayManager.Instance.ShowLeaderBoardById(Constants.LEADERBOARD_ID);     
             }
         }catch(System.Exception ex)
         {
@@ -141,7 +141,7 @@ public class iOSManagers
         }
         try
         {
-            GooglePlayManager.Instance.SubmitScoreById("YOUR_LEADERBOARD_ID", score);
+            GooglePlayManager.Instance.SubmitScoreById(Constants.LEADERBOARD_ID, score);
         }
         catch (System.Exception ex)
         {
