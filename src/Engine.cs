@@ -86,7 +86,6 @@ public class Engine : MyMonoBehavior
 	{
 		bool showTapPos = false;
 		Vector3 tapScreenPos = Vector3.zero;
-		showTapPos = false;
 		if (Input.touchCount > 0) 
 		{
 			for (int i = 0, length = Input.touches.Length; i < length; i++) 

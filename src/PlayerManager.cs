@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -59,7 +58,6 @@ public class PlayerManager : MyMonoBehavior
 
 		bool showTapPos = false;
 		Vector3 tapScreenPos = Vector3.zero;
-		showTapPos = false;
 		if (Input.touchCount > 0) 
 		{
 			for (int i = 0, length = Input.touches.Length; i < length; i++) 

@@ -72,7 +72,7 @@ public class TileManager : MyMonoBehavior
 		GameObject tile;
 		for (int i = 0; i < NUM_TILES; i++)
 		{
-			tile = Instantiate(tilePrefab) as GameObject;
+			tile = Instantiate(tilePrefab);
 			tile.transform.parent = tileContainer.transform;
 			pool.Add(new TileObject(tile, nextIndex));
 		}

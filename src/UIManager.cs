@@ -236,7 +236,7 @@ public class UIManager : MyMonoBehavior
     private void UpdateHighScore(int score)
     {
         // For example, 12 becomes "Best: 12".
-        gameHUDHighScoreText.text = string.Format("Best: {0}", score.ToString());
+        gameHUDHighScoreText.text = string.Format("Best: {0}", score);
     }
 
     private void ShowNewHighScore()
