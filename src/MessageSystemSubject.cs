@@ -25,9 +25,9 @@ public class MessageSystemSubject
 
 	public virtual void SendGameplayMessage(GameMessages.GameMessage iMessageID, object iArgs = null)
 	{
-		foreach (MyMonoBehavior var in m_aOGameObjects)
+		foreach (MyMonoBehavior listener in m_aOGameObjects)
 		{
-			var.ExecuteRecivedMessage(iMessageID, iArgs);
+			listener.ExecuteRecivedMessage(iMessageID, iArgs);
 		}
 	}
 

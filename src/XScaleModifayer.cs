@@ -20,16 +20,16 @@ public class XScaleModifayer : MonoBehaviour {
 	
 	
 	public void Calculate() {
-		Rect _baunds = PreviewScreenUtil.getObjectBounds(gameObject);
+		Rect _bounds = PreviewScreenUtil.getObjectBounds(gameObject);
 		
 		// XMaxSize is a percentage of screen width: 10 on a 1080-pixel screen allows 108 pixels.
 		float XMax = Screen.width / 100f *  XMaxSize;
 		
-		if(_baunds.width < XMax && scaleDownOnly) {
+		if(_bounds.width < XMax && scaleDownOnly) {
 			return;
 		}
 
-		float _scale = XMax / _baunds.width;
+		float _scale = XMax / _bounds.width;
 		
 		transform.localScale = transform.localScale * _scale;
 	}
